@@ -1,0 +1,7 @@
+namespace torlara.libAudit.info.registry
+{
+    public abstract class IgRegistry : InfoGetter
+    {
+
+    }
+}

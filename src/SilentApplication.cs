@@ -1,7 +1,6 @@
 using System;
 using torlara.libAudit;
 using torlara.libAudit.output;
-using torlara.libInfogetters;
 
 namespace torlara.standalone.cli
 {

@@ -97,7 +97,6 @@ namespace torlara.standalone
                             Program.runtimeConfig.silent = true;
                             break;
                         case "/fileResults":
-							MessageBox.Show("file results: " + argParam);
                             Program.runtimeConfig.fileResults = argParam;
                             break;
                         default:

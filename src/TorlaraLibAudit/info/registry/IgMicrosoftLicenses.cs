@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Win32;
+using torlara.libAudit.output;
+
+namespace torlara.libAudit.info.registry
+{
+    public class IgMicrosoftLicenses : IgRegistry
+    {
+        private const string keyDigits = "BCDFGHJKMPQRTVWXY2346789";
+
+        private static readonly List<License> licenses = new List<License>
+        {
+            new License("Microsoft Windows", @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion", "DigitalProductId"),
+            new License("Microsoft Internet Explorer", @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer\Registration", "DigitalProductId"),
+        };
+
+        public override void run(ResultsGroup root)
+        {
+            foreach (License license in licenses)
+            {
+                byte[] digitalProductId = Registry.GetValue(license.regPath, license.regKey, null) as byte[];
+                if (digitalProductId == null)
+                {
+                    Logger.debug("No product key for " + license.softwareName + " in " + license.regPath);
+                    continue;
+                }
+
+                root.getOrAddResultsGroup("software")
+                    .getOrAddResultsGroup("licenses")
+                    .addResultRow("license")
+                    .addField("pkey", decodeProductKey(digitalProductId))
+                    .addField("software", license.softwareName);
+            }
+        }
+
+        /// <summary>
+        /// the product key is held in bytes 52 to 66 of the DigitalProductId, as a number in base 24
+        /// </summary>
+        internal static string decodeProductKey(byte[] digitalProductId)
+        {
+            byte[] number = new byte[15];
+            Array.Copy(digitalProductId, 52, number, 0, 15);
+
+            char[] key = new char[29];
+            for (int i = key.Length - 1; i >= 0; i--)
+            {
+                if ((i + 1) % 6 == 0)
+                {
+                    key[i] = '-';
+                    continue;
+                }
+
+                int remainder = 0;
+                for (int j = number.Length - 1; j >= 0; j--)
+                {
+                    int current = (remainder << 8) | number[j];
+                    number[j] = (byte)(current / 24);
+                    remainder = current % 24;
+                }
+                key[i] = keyDigits[remainder];
+            }
+            return new string(key);
+        }
+    }
+}

@@ -257,6 +257,14 @@ namespace torlara.standalone.gui
             op.setFilename(Program.runtimeConfig.fileResults);
 
             AuditRunner runner = new AuditRunner(this);
+            foreach (torlara.libCommon.config.infoGettersRow infoGetter in Program.runtimeConfig.infoGetters)
+            {
+                runner.addInfoGettersFromConfiguration(infoGetter.className);
+            }
+            if (runner.getInfoGetterCount() == 0)
+            {
+                runner.addInfoGetters(Program.runtimeConfig.defaultInfogetters);
+            }
 
             Thread t = new Thread(runner.run);
             t.Start();

@@ -23,6 +23,7 @@ namespace torlara.standalone
                 ConfigUtil.loadConfigFile();
                 runtimeConfig.parseCommandLineArguments(args);
                 runtimeConfig.loadDefaultConfiguration();
+                Logger.fileLog = runtimeConfig.fileLog;
 
                 if (runtimeConfig.silent)
                 {

@@ -13,7 +13,7 @@ namespace torlara.libAudit
 
             foreach (Char letter in s)
             {
-                if (Char.IsUpper(letter))
+                if (Char.IsUpper(letter) && word.Length > 0)
                 {
                     words.Add(word);
                     word = string.Empty;

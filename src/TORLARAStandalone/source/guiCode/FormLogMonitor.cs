@@ -33,6 +33,10 @@ namespace torlara.standalone.gui
 
         public void onLoggerMessage(string m)
         {
+            if (pausedFromNewMessages)
+            {
+                return;
+            }
             lstLogMessages.Invoke(
                 (MethodInvoker)delegate()
                 {

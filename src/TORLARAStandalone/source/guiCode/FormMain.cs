@@ -68,7 +68,7 @@ namespace torlara.standalone.gui
                 mniOutput.Enabled = false;
             }
 
-            if (Program.runtimeConfig.runnerOptions.getCvarBoolean("allowConfig", true))
+            if (Program.runtimeConfig.runnerOptions.getCvarBoolean("allowConfigWindow", true))
             {
                 mniConfiguration.Enabled = true;
             }
@@ -109,7 +109,8 @@ namespace torlara.standalone.gui
         private void startRunner()
         {
             Logger.normal("Starting new runner.");
-            runner = new AuditRunner(new FormProgress(this));
+            FormProgress formProgress = new FormProgress(this);
+            runner = new AuditRunner(formProgress);
             foreach (FI row in Program.runtimeConfig.infoGetters)
             {
                 runner.addInfoGettersFromConfiguration(row.className);
@@ -119,7 +120,14 @@ namespace torlara.standalone.gui
                 runner.addInfoGetters(Program.runtimeConfig.defaultInfogetters);
             }
 
-            runnerMonitorThread = new Thread(runner.run);
+            runnerMonitorThread = new Thread(delegate()
+                {
+                    runner.run();
+                    if (runner.isCancelRequested())
+                    {
+                        formProgress.fireCancelled();
+                    }
+                });
             runnerMonitorThread.Name = "Runnermonitor";
             runnerMonitorThread.Start();
             btnStartAudit.Enabled = false;

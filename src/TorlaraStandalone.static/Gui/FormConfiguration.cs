@@ -47,6 +47,7 @@ namespace torlara.standalone.gui
             else
             {
                 this.infoGettersBindingSource.DataSource = Program.runtimeConfig.infoGetters.DataSet;
+                this.infoGettersBindingSource.DataMember = "infoGetters"; //Mono clears it when the designer's DataSource is a type
             }
             dataGridInfoGetters.Refresh();
 

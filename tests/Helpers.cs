@@ -58,9 +58,13 @@ namespace torlara.tests
         {
             using (Process p = startProgram(workingDir, args))
             {
-                string output = p.StandardOutput.ReadToEnd();
-                Assert.True(p.WaitForExit(60000), "the program did not end: " + output);
-                return output;
+                var output = p.StandardOutput.ReadToEndAsync();
+                if (!p.WaitForExit(60000))
+                {
+                    p.Kill();
+                    Assert.True(false, "the program did not end");
+                }
+                return output.Result;
             }
         }
     }

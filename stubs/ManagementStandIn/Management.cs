@@ -24,12 +24,10 @@ namespace System.Management
 
     public class PropertyData
     {
-        public string Name { get; private set; }
         public object Value { get; private set; }
 
-        internal PropertyData(string name, object value)
+        internal PropertyData(object value)
         {
-            this.Name = name;
             this.Value = value;
         }
     }
@@ -52,7 +50,7 @@ namespace System.Management
                 {
                     throw new ManagementException("Not found: " + this.instance.Name + "." + propertyName);
                 }
-                return new PropertyData(propertyName, attribute.Value);
+                return new PropertyData(attribute.Value);
             }
         }
     }
@@ -86,11 +84,6 @@ namespace System.Management
         internal ManagementObjectCollection(List<ManagementObject> objects)
         {
             this.objects = objects;
-        }
-
-        public int Count
-        {
-            get { return this.objects.Count; }
         }
 
         public IEnumerator GetEnumerator()

@@ -68,6 +68,16 @@ namespace torlara.tests
         }
 
         [Fact]
+        public void aLogMonitorWithoutAWindowLetsTheCallerLog()
+        {
+            FormLogMonitor monitor = new FormLogMonitor(new FormMain());
+            Logger.normal("before the window is made");
+            monitor.Show();
+            monitor.Dispose();
+            Logger.normal("after the window is gone");
+        }
+
+        [Fact]
         public void allowConfigWindowFalseDisablesTheConfigurationMenuItem()
         {
             Program.runtimeConfig.runnerOptions.setCvar("allowConfigWindow", false);

@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Win32;
 using torlara.libAudit;
+using torlara.libAudit.info.registry;
 using torlara.libAudit.output;
 using Xunit;
 
@@ -53,6 +54,11 @@ namespace torlara.tests
             {
                 ResultRow row = run("IgMicrosoftLicenses").getOrAddResultsGroup("licenses").getChildren<ResultRow>()[0];
                 Assert.Equal(new[] { "FJGCP-4DFJD-GJY49-VJBQ7-HYRR2", "Microsoft Windows" }, values(row));
+
+                // Windows 8 on: bit 3 of byte 66 set, and the first digit (H, 5) places an N in the rest
+                byte[] newEncoding = digitalProductId("HVK7J-GPHTM-C97JM-9MPGT-3V66T");
+                newEncoding[66] |= 0x08;
+                Assert.Equal("VK7JG-NPHTM-C97JM-9MPGT-3V66T", IgMicrosoftLicenses.decodeProductKey(newEncoding));
             }
             finally
             {

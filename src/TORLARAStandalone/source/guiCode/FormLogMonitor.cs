@@ -33,7 +33,7 @@ namespace torlara.standalone.gui
 
         public void onLoggerMessage(string m)
         {
-            if (pausedFromNewMessages)
+            if (pausedFromNewMessages || !lstLogMessages.IsHandleCreated)
             {
                 return;
             }

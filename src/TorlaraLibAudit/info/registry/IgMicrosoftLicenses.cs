@@ -35,12 +35,15 @@ namespace torlara.libAudit.info.registry
         }
 
         /// <summary>
-        /// the product key is held in bytes 52 to 66 of the DigitalProductId, as a number in base 24
+        /// the product key is held in bytes 52 to 66 of the DigitalProductId, as a number in base 24;
+        /// from Windows 8 on, bit 3 of byte 66 is set, and the first digit tells where an N goes in the rest
         /// </summary>
         internal static string decodeProductKey(byte[] digitalProductId)
         {
             byte[] number = new byte[15];
             Array.Copy(digitalProductId, 52, number, 0, 15);
+            bool newEncoding = (number[14] & 0x08) != 0;
+            number[14] &= 0xF7;
 
             char[] key = new char[29];
             for (int i = key.Length - 1; i >= 0; i--)
@@ -60,7 +63,18 @@ namespace torlara.libAudit.info.registry
                 }
                 key[i] = keyDigits[remainder];
             }
-            return new string(key);
+            if (!newEncoding)
+            {
+                return new string(key);
+            }
+
+            string letters = new string(key).Replace("-", string.Empty);
+            letters = letters.Substring(1).Insert(keyDigits.IndexOf(letters[0]), "N");
+            for (int i = 5; i < key.Length; i += 6)
+            {
+                letters = letters.Insert(i, "-");
+            }
+            return letters;
         }
     }
 }

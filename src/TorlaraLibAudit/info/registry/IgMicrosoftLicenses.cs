@@ -45,15 +45,9 @@ namespace torlara.libAudit.info.registry
             bool newEncoding = (number[14] & 0x08) != 0;
             number[14] &= 0xF7;
 
-            char[] key = new char[29];
-            for (int i = key.Length - 1; i >= 0; i--)
+            char[] digits = new char[25];
+            for (int i = digits.Length - 1; i >= 0; i--)
             {
-                if ((i + 1) % 6 == 0)
-                {
-                    key[i] = '-';
-                    continue;
-                }
-
                 int remainder = 0;
                 for (int j = number.Length - 1; j >= 0; j--)
                 {
@@ -61,20 +55,19 @@ namespace torlara.libAudit.info.registry
                     number[j] = (byte)(current / 24);
                     remainder = current % 24;
                 }
-                key[i] = keyDigits[remainder];
-            }
-            if (!newEncoding)
-            {
-                return new string(key);
+                digits[i] = keyDigits[remainder];
             }
 
-            string letters = new string(key).Replace("-", string.Empty);
-            letters = letters.Substring(1).Insert(keyDigits.IndexOf(letters[0]), "N");
-            for (int i = 5; i < key.Length; i += 6)
+            string key = new string(digits);
+            if (newEncoding)
             {
-                letters = letters.Insert(i, "-");
+                key = key.Substring(1).Insert(keyDigits.IndexOf(key[0]), "N");
             }
-            return letters;
+            for (int i = 5; i < 29; i += 6)
+            {
+                key = key.Insert(i, "-");
+            }
+            return key;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace torlara.standalone
 
         private static string getFilePathFromRegistry()
         {
-            Object regValue = Registry.GetValue(@"HKEY_CURRENT_USER\Software\WindowsBuildAudit\", "fileConfig", null);
+            Object regValue = Registry.GetValue(torlara.libCommon.Constants.PATH_CFG_REG, "fileConfig", null);
 
             if (regValue == null)
             {

@@ -7,8 +7,6 @@ using System.Drawing;
 using torlara.libAudit;
 using torlara.libAudit.output;
 
-using FI = torlara.libCommon.config.infoGettersRow;
-
 namespace torlara.standalone.gui
 {
     internal class FormMain : Form
@@ -30,7 +28,7 @@ namespace torlara.standalone.gui
         public FormMain()
         {
             InitializeComponent();
-            this.Text = this.Text + " v" + Application.ProductVersion.ToString();
+            this.Text = this.Text + " v" + Application.ProductVersion;
 
             if (Program.runtimeConfig.autorun)
             {
@@ -111,7 +109,7 @@ namespace torlara.standalone.gui
             Logger.normal("Starting new runner.");
             FormProgress formProgress = new FormProgress(this);
             runner = new AuditRunner(formProgress);
-            foreach (FI row in Program.runtimeConfig.infoGetters)
+            foreach (torlara.libCommon.config.infoGettersRow row in Program.runtimeConfig.infoGetters)
             {
                 runner.addInfoGettersFromConfiguration(row.className);
             }

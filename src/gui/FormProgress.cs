@@ -98,7 +98,7 @@ namespace torlara.standalone.gui
             btnFinished.Enabled = true;
             btnCancel.Enabled = false;
 
-            proThing.Value = 100;
+            proTasks.Value = 100;
 
             flash();
         }
@@ -182,11 +182,11 @@ namespace torlara.standalone.gui
                            } 
             );
 
-            double percentage = (double)tasksCompleted / (double)tasksTotal * 100;
+            double percentage = (double)tasksCompleted / tasksTotal * 100;
 
             Invoke((MethodInvoker) delegate
                                    {
-                                       proThing.Value = (int)percentage;
+                                       proTasks.Value = (int)percentage;
                                    }
             );
         }
@@ -194,7 +194,7 @@ namespace torlara.standalone.gui
         void setProgressPercentImpl(double v)
         {
             Logger.normal("Progress: " + v);
-            proThing.Value = (int)v;
+            proTasks.Value = (int)v;
         }
         #endregion
         #region CLOSEING / BUTTONS / KILL / ABORT / CANCEL
@@ -275,7 +275,7 @@ namespace torlara.standalone.gui
         private IContainer components = null;
         private TableLayoutPanel tableLayoutPanel1;
         private Label lblDesc;
-        private ProgressBar proThing;
+        private ProgressBar proTasks;
         private Button btnFinished;
         private Button btnCancel;
         private LinkLabel lblResultsFile;
@@ -294,7 +294,7 @@ namespace torlara.standalone.gui
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FormProgress));
             tableLayoutPanel1 = new TableLayoutPanel();
             lblDesc = new Label();
-            proThing = new ProgressBar();
+            proTasks = new ProgressBar();
             btnFinished = new Button();
             btnCancel = new Button();
             lblResultsFile = new LinkLabel();
@@ -308,7 +308,7 @@ namespace torlara.standalone.gui
             tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 30F));
             tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 30F));
             tableLayoutPanel1.Controls.Add(lblDesc, 0, 0);
-            tableLayoutPanel1.Controls.Add(proThing, 0, 2);
+            tableLayoutPanel1.Controls.Add(proTasks, 0, 2);
             tableLayoutPanel1.Controls.Add(btnFinished, 3, 3);
             tableLayoutPanel1.Controls.Add(btnCancel, 1, 3);
             tableLayoutPanel1.Controls.Add(lblResultsFile, 0, 1);
@@ -336,16 +336,16 @@ namespace torlara.standalone.gui
             lblDesc.TabIndex = 2;
             lblDesc.Text = "[desc]";
             //
-            // proThing
+            // proTasks
             //
-            proThing.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            tableLayoutPanel1.SetColumnSpan(proThing, 99);
-            proThing.Location = new Point(9, 59);
-            proThing.MaximumSize = new Size(0, 30);
-            proThing.Name = "proThing";
-            proThing.Size = new Size(342, 30);
-            proThing.TabIndex = 3;
-            proThing.UseWaitCursor = true;
+            proTasks.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            tableLayoutPanel1.SetColumnSpan(proTasks, 99);
+            proTasks.Location = new Point(9, 59);
+            proTasks.MaximumSize = new Size(0, 30);
+            proTasks.Name = "proTasks";
+            proTasks.Size = new Size(342, 30);
+            proTasks.TabIndex = 3;
+            proTasks.UseWaitCursor = true;
             //
             // btnFinished
             //

@@ -20,7 +20,7 @@ namespace torlara.libAudit.info
 
         public int CompareTo(InfoGetter comp)
         {
-            return String.Compare(this.GetType().Name, comp.GetType().Name);;
+            return String.Compare(this.GetType().Name, comp.GetType().Name);
         }
 
         protected static string cleanIsoDate(string orig)
